@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Mrx.Plugin;
 using Xunit;
 
@@ -26,5 +27,14 @@ public class DrawTest {
         // First vertex of the first section, (-EQW1, BQL, EQH3), with no slope and no turn, moved to (x, y, z).
         Assert.Contains(solid.Points, p =>
             Math.Abs(p.X - 98.5) < 1e-9 && Math.Abs(p.Y - 203) < 1e-9 && Math.Abs(p.Z - 60) < 1e-9);
+
+        // Tilted and sloped: the outer top corner of all three sections lies at one height on the slope.
+        doubleDict["a"] = 80;
+        doubleDict["P"] = 5;
+        Drawing.Objects.Clear();
+        draw(strDict, doubleDict, new List<ulong>());
+        double a = 80 * Math.PI / 180, slope = 5 * Math.PI / 180;
+        double topZ = 50 + 10 / Math.Cos(slope) - (1.5 - 0.5) / Math.Sin(a) * Math.Tan(slope);
+        Assert.Equal(3, Assert.Single(Drawing.Objects.Values).Points.Count(q => Math.Abs(q.Z - topZ) < 1e-9));
     }
 }

@@ -41,7 +41,7 @@ namespace DrawMethod_FBT_Z_EQ_N {
 
                     double longL1 = longW - BQL*Math.Tan((Math.PI/2 - a));//挡土墙慢坡长
 
-                    double longL1_1 = longW - EQL1*Math.Tan((Math.PI/2 - a));//挡土墙快坡长
+                    double longL1_1 = longW - ridL3*Math.Tan((Math.PI/2 - a));//挡土墙快坡长
 
                     double longL2 = longW - (BQL+EQL2)*Math.Tan((Math.PI/2 - a));//挡土墙总长
 
