@@ -33,17 +33,17 @@ namespace DrawMethod_FBT_Z_EQ_N {
 
                     double ridL3 = EQL1 * Math.Sin(a); //墩身顶长
                     double longW = W / Math.Sin(a); //挡土墙长
-                    double ridL1_1 = ridH1 - BQL*Math.Tan((Math.PI/2 - a));//墩身慢坡底长
+                    double ridL1_1 = ridH1 - BQL*Math.Tan(Math.PI/2 - a);//墩身慢坡底长
 
-                    double ridL1_2 = ridH1 - ridL3*Math.Tan((Math.PI/2 - a));//墩身慢坡顶长
+                    double ridL1_2 = ridH1 - ridL3*Math.Tan(Math.PI/2 - a);//墩身慢坡顶长
 
-                    double ridL1_3 = ridH1 - (BQL+EQL2)*Math.Tan((Math.PI/2 - a));
+                    double ridL1_3 = ridH1 - (BQL+EQL2)*Math.Tan(Math.PI/2 - a);
 
-                    double longL1 = longW - BQL*Math.Tan((Math.PI/2 - a));//挡土墙慢坡长
+                    double longL1 = longW - BQL*Math.Tan(Math.PI/2 - a);//挡土墙慢坡长
 
-                    double longL1_1 = longW - ridL3*Math.Tan((Math.PI/2 - a));//挡土墙快坡长
+                    double longL1_1 = longW - ridL3*Math.Tan(Math.PI/2 - a);//挡土墙快坡长
 
-                    double longL2 = longW - (BQL+EQL2)*Math.Tan((Math.PI/2 - a));//挡土墙总长
+                    double longL2 = longW - (BQL+EQL2)*Math.Tan(Math.PI/2 - a);//挡土墙总长
 
                     double ridAngle1 = p;
                     double longAngle1 = p;
